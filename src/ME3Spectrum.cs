@@ -1,0 +1,10 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// Empty overlay for the spectrum picture.
+/// </summary>
+public class ME3Spectrum : MissionExtendsBase
+{
+
+}
