@@ -66,3 +66,62 @@ public enum ProductName
     r9_5_tips = 5,
     r9_8_tips = 8
 }
+
+/// <summary>
+/// 多语言文本ID
+/// </summary>
+public enum TextID
+{
+    /// <summary>
+    /// Numeric values are the IDs in Resources/LanguageText.json; append new ones at the end.
+    /// </summary>
+    Ok,
+    Yes,
+    Cancel,
+    Congratulations,
+    OverMission,
+    Appraise,
+    TrappedTitle,
+    Trapped,
+    Watch,
+    ConfirmUseTip,
+    CloseMissionText,
+    FreeTip,
+    FullTip,
+    PurchaseTips2,
+    PurchaseTips5,
+    PurchaseTips8,
+    RemoveAd,
+    RestorePurchase,
+    RestorePurchaseSuccess,
+    RestorePurchaseFailed
+}
+
+/// <summary>
+/// 窗口名（同时是AppConst.WindowPath下的预制体名）
+/// </summary>
+public enum WindowName
+{
+    Window_Start,
+    Window_Bag,
+    Window_Chat,
+    Window_Tips
+}
+
+/// <summary>
+/// 声音名（顺序对应SoundManager中的下标）
+/// </summary>
+public enum SoundClipName
+{
+    BGM,//0 背景音乐
+    Button,//1 按钮
+    GetItem//2 获得道具
+}
+
+/// <summary>
+/// 进入方式
+/// </summary>
+public enum StartType
+{
+    Mission
+}

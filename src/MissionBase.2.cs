@@ -1,3 +1,4 @@
+using DG.Tweening;
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -6,23 +7,16 @@ using UnityEngine;
 /// <summary>
 /// 关卡数据类
 /// </summary>
-public class MissionBase : MonoBehaviour
+public partial class MissionBase : MonoBehaviour
 {
     [Header("关卡相关")]
     public GameObject[] m_MissionObjects;
-    public MEInfo[] m_MEinfos;
-    public CombiInfo[] m_CombiInfos;
-    public SplitInfo[] m_SplitInfos;
     public SoundClipName m_BGMName;
     public Vector2 m_TipBtnPos;
 
     [Header("页面相关")]
     public StartType m_LoadingEnterType = StartType.Mission;
 
-    [Header("通关相关")]
-    public Sprite[] m_TipSprites;//线索 表示一个都没显示的情况（还有部分在MissionManager.cs中的 clearTipIndex）
-
-    public MissionName m_MissionName;
     protected Tweener m_AButtonCtrl;//佩奇帮助系统->A键提示动画相关
 
     #region 辅助

@@ -4,7 +4,7 @@ using UnityEngine.UI;
 /// <summary>
 /// 关卡基类
 /// </summary>
-public class MissionBase:MonoBehaviour
+public partial class MissionBase:MonoBehaviour
 {
     /// <summary>
     /// 关卡名

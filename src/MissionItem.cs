@@ -40,6 +40,14 @@ public class MissionItem : MonoBehaviour {
 		m_MissionImage.raycastTarget = !isLock;
 	}
 	
+	/// <summary>
+	/// 隐藏（透明），之后ShowImage / ShowText可以再显示出来
+	/// </summary>
+	public void Hide(){
+		m_MissionImage.InVisiable();
+		m_Text.InVisiable();
+	}
+	
 	public void Btn_ItemClick(){
 		SoundManager.Instance.PlayButtonEffect();
 		GameManager.Instance.StartMission(m_Info.m_MissionName);

@@ -1,4 +1,3 @@
-using GameBase;
 using UnityEngine;
 
 public class Panel6_CupBoardLeft : PanelBase

@@ -1,6 +1,5 @@
 using UnityEngine;
 using DG.Tweening;
-using GameBase;
 using UnityEngine.UI;
 
 public class Panel6_DoorOpen : PanelBase {

@@ -1,5 +1,4 @@
 using UnityEngine;
-using GameBase;
 
 public class Panel7_Computer7 : PanelBase {
     //---------------------------------------public field
