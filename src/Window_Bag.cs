@@ -332,7 +332,7 @@ public class Window_Bag : WindowBase
         if (m_ItemCount >= ItemCount)
         {
             item.gameObject.SetActive(false);
-            int height = (int)(-m_ItemSpacing * (m_ItemCount + 1) - m_VerticalLayout.padding.top + m_VerticalTrans.sizeDelta.y + m_VerticalLayout.spacing);
+            int height = (int)(m_ItemSpacing * m_ItemCount + m_VerticalLayout.padding.top - m_VerticalTrans.sizeDelta.y - m_VerticalLayout.spacing);
             m_VerticalTrans.DOKill();
             m_VerticalTrans.DOAnchorPosY(height, 0.1f);
         }

@@ -59,6 +59,9 @@ public class BagTests : GameTest
         Engine.Advance(0.2f);
         Assert.Equal(100f, bag.m_VerticalTrans.anchoredPosition.y); // 7 rows of 110 - 10 spacing - the 660 view
         Assert.Equal(6, last.transform.GetSiblingIndex());
+        bag.DeleteItem(last);
+        Engine.Advance(0.2f);
+        Assert.Equal(-10f, bag.m_VerticalTrans.anchoredPosition.y); // back one row
     }
 
     [Fact]
