@@ -91,7 +91,7 @@ public class Panel_MordenBig : PanelBase
                 }
                 (this.m_Mission as Mission7).m_IsSetLine = true;
             }
-            m_Mission.m_Bag.UseItem();
+            m_Mission.m_Bag.UseItem(true);
 
             return;
         }
