@@ -276,7 +276,7 @@ public class UIDETB : MonoBehaviour, IPointerDownHandler, IPointerUpHandler
         for (int x = -m_radius; x <= m_radius; x++)
         {
             int nPx = pX + x;
-            if (nPx > m_nowTex.width)
+            if (nPx >= m_nowTex.width)
             {
                 break;
             }
@@ -292,7 +292,7 @@ public class UIDETB : MonoBehaviour, IPointerDownHandler, IPointerUpHandler
                     continue;
                 }
                 int nPy = pY + y;
-                if (nPy > m_nowTex.height)
+                if (nPy >= m_nowTex.height)
                 {
                     break;
                 }
@@ -317,7 +317,7 @@ public class UIDETB : MonoBehaviour, IPointerDownHandler, IPointerUpHandler
         {
             for (int y = pY - m_radius; y <= pY + m_radius; y++)
             {
-                if (x > m_nowTex.width || y > m_nowTex.height)
+                if (x >= m_nowTex.width || y >= m_nowTex.height)
                 {
                     break;
                 }
