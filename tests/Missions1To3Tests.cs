@@ -4,39 +4,8 @@ using UnityEngine.UI;
 using Xunit;
 
 /// <summary>Missions 1 to 3 built as their prefabs hold them (blank art), played to their exits.</summary>
-public class Missions1To3Tests : GameTest
+public class Missions1To3Tests : MissionTest
 {
-    static Window_Bag Bag { get { return Window<Window_Bag>(WindowName.Window_Bag); } }
-
-    /// <summary>Starts the game and builds a mission prefab with the example's chat and tip art.</summary>
-    static T Mission<T>() where T : MissionBase
-    {
-        StartGame();
-        MissionBase ex = Resources.Load<GameObject>(AppConst.MissionPath + "Mission1").GetComponent<MissionBase>();
-        T m = Engine.Build<T>(typeof(T).Name);
-        m.m_ChatDatas = ex.m_ChatDatas;
-        m.m_TipSprites = ex.m_TipSprites;
-        m.m_MEinfos = new MEInfo[0];
-        m.m_CombiInfos = m.m_SplitInfos = new CSInfo[0];
-        return m;
-    }
-
-    /// <summary>Registers the prefab in place of the example's and opens it as the game does.</summary>
-    static T Play<T>(T prefab) where T : MissionBase
-    {
-        Engine.RegisterPrefab(AppConst.MissionPath + typeof(T).Name, prefab.gameObject);
-        return OpenMission<T>((MissionName)Enum.Parse(typeof(MissionName), typeof(T).Name));
-    }
-
-    /// <summary>A closed panel of the mission.</summary>
-    static T Panel<T>(MissionBase m) where T : PanelBase
-    {
-        T p = Engine.Build<T>(null, m.transform);
-        p.m_Mission = m;
-        p.gameObject.SetActive(false);
-        return p;
-    }
-
     /// <summary>The three objects of a table close-up.</summary>
     static T Table<T>(MissionBase m) where T : Panel2_TableBase
     {
@@ -108,16 +77,6 @@ public class Missions1To3Tests : GameTest
 
     static T Live<T>() { return UIRoot.Instance.GetComponentInChildren<T>(); }
 
-    static void Pick(string name)
-    {
-        BagItem item;
-        Bag.HasItem(name, out item);
-        item.Btn_ItemClick();
-        Engine.Step();
-    }
-
-    static bool Has(string name) { BagItem item; return Bag.HasItem(name, out item); }
-
     static void Keys(string keys, Action<string> press) { foreach (char c in keys) { press(c.ToString()); } }
 
     static void AssertNext<T>(MissionName name)
@@ -145,7 +104,7 @@ public class Missions1To3Tests : GameTest
         ME1Door door = ME<ME1Door>("0917");
         door.m_IsAutoSuccess = true;
         Panel<Panel1_Door>(m).m_MEDoorGo = door.gameObject;
-        m = Play(m);
+        m = Open(m);
 
         Open<Panel1_BlackBoard>().Btn_GetEraser();
         BlackBoardEraser eraser = m.m_Eraser;
@@ -201,7 +160,7 @@ public class Missions1To3Tests : GameTest
         box.m_KeyImage.raycastTarget = false;
         m.m_MEinfos = new[] { Info("Book", book), Info("TableBook", ME<ME2TableBook>()), Info("Box", box) };
         m.m_CombiInfos = new[] { new CSInfo { m_OldName = "Tip1", m_PartName = "Tip2", m_NewName = "Tip", m_ItemType = ItemType.Tip } };
-        m = Play(m);
+        m = Open(m);
 
         Panel2_TableDown down = Open<Panel2_TableDown>();
         down.Btn_TableClick(2);
@@ -270,7 +229,7 @@ public class Missions1To3Tests : GameTest
         ME3Drum drum = ME<ME3Drum>();
         Panel<Panel3_BlackBoard>(m).m_MEDrumGo = drum.gameObject;
         m.m_MEinfos = new[] { Info("Spectrum", ME<ME3Spectrum>()) };
-        m = Play(m);
+        m = Open(m);
 
         piano = Open<Panel3_PianoBig>();
         Keys("5574557564", piano.Btn_KeyClick);

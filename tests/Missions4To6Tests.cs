@@ -6,29 +6,10 @@ using UnityEngine.UI;
 using Xunit;
 
 /// <summary>Missions 4 to 6 built as their prefabs hold them, blank art, played to the exit.</summary>
-public class Missions4To6Tests : GameTest
+public class Missions4To6Tests : MissionTest
 {
     static List<Transform> s_Exts = new List<Transform>();
-    static Window_Bag Bag { get { return Window<Window_Bag>(WindowName.Window_Bag); } }
 
-    static T Mission<T>() where T : MissionBase
-    {
-        StartGame();
-        T m = Engine.Build<T>();
-        m.m_ChatDatas = Resources.Load<GameObject>(AppConst.MissionPath + "Mission4").GetComponent<MissionBase>().m_ChatDatas;
-        m.m_TipSprites = new Sprite[0];
-        m.m_MEinfos = new MEInfo[0];
-        m.m_CombiInfos = m.m_SplitInfos = new CSInfo[0];
-        return m;
-    }
-    /// <summary>A closed panel under the mission.</summary>
-    static T Panel<T>(MissionBase m) where T : PanelBase
-    {
-        T p = Engine.Build<T>(null, m.transform);
-        p.m_Mission = m;
-        p.gameObject.SetActive(false);
-        return p;
-    }
     /// <summary>An extension prefab; made an asset when the mission opens.</summary>
     static T Ext<T>() where T : Component
     {
@@ -54,10 +35,9 @@ public class Missions4To6Tests : GameTest
     }
     static T Open<T>(T prefab) where T : MissionBase
     {
-        s_Exts.ForEach(Engine.MarkAsset);
+        Transform[] assets = s_Exts.ToArray();
         s_Exts.Clear();
-        Engine.RegisterPrefab(AppConst.MissionPath + typeof(T).Name, prefab.gameObject);
-        return OpenMission<T>(Enum.Parse<MissionName>(typeof(T).Name));
+        return Open(prefab, assets);
     }
     static T OpenPanel<T>(MissionBase m) where T : PanelBase
     {
@@ -65,9 +45,6 @@ public class Missions4To6Tests : GameTest
         p.Open();
         return p;
     }
-    static T ME<T>() where T : MissionExtendsBase { T t; UIRoot.Instance.GetMissionExtends(typeof(T).Name, out t); return t; }
-    static bool Has(string name) { BagItem b; return Bag.HasItem(name, out b); }
-    static void Pick(string name) { BagItem b; Assert.True(Bag.HasItem(name, out b), name); b.Btn_ItemClick(); }
     static void Type(PMBase pad)
     {
         foreach (char c in pad.m_CorrectKeys) { pad.Btn_SetNum(c.ToString()); }
@@ -121,7 +98,7 @@ public class Missions4To6Tests : GameTest
         Assert.All(pens, n => Assert.True(Has(n)));
         m.Btn_OpenPaint();
         Engine.Step();
-        ME4Paint pt = ME<ME4Paint>();
+        ME4Paint pt = Extension<ME4Paint>();
         foreach (string n in pens)
         {
             Assert.False(pt.m_PaintBrokenBigImage.raycastTarget);
@@ -141,11 +118,11 @@ public class Missions4To6Tests : GameTest
         pt.Btn_BrokenImage();
         OpenPanel<Panel4_Box>(m).Btn_OpenBox();
         Pick("Key");
-        ME<ME4Box>().Btn_OpenBox();
-        ME<ME4Box>().Btn_GetMagnifier();
+        Extension<ME4Box>().Btn_OpenBox();
+        Extension<ME4Box>().Btn_GetMagnifier();
         OpenPanel<Panel4_Wall>(m).Btn_OpenLisa();
         Pick("Magnifier");
-        ME4Lisa lisa = ME<ME4Lisa>();
+        ME4Lisa lisa = Extension<ME4Lisa>();
         lisa.Btn_SetMagnifier();
         // The lens follows the mouse within x -80..80, y -136..176; the big picture moves against it.
         foreach (var (v, lens) in new[] { (new Vector3(10, 20), new Vector2(10, 20)), (new Vector3(500, -500), new Vector2(80, -136)) })
@@ -156,7 +133,7 @@ public class Missions4To6Tests : GameTest
             Assert.Equal(new Vector2(-lens.x * 4.4312f, -lens.y * 3.6761f), lisa.m_LisaTrans.anchoredPosition);
         }
         OpenPanel<Panel4_Cupboard>(m).Btn_OpenBox();
-        ME4Box2 b2 = ME<ME4Box2>();
+        ME4Box2 b2 = Extension<ME4Box2>();
         Type(b2);
         Assert.True(b2.m_KeyImage.raycastTarget);
         b2.Btn_GetKey();
@@ -189,13 +166,13 @@ public class Missions4To6Tests : GameTest
         Panel5_WorkBench w = OpenPanel<Panel5_WorkBench>(m);
         w.Btn_RemoveRedBotttle();
         w.Btn_OpenBox();
-        Type(ME<ME5Box>());
-        ME<ME5Box>().Btn_GetPaper();
+        Type(Extension<ME5Box>());
+        Extension<ME5Box>().Btn_GetPaper();
         Assert.True(Has("Paper"));
         Panel5_ShowCase s = OpenPanel<Panel5_ShowCase>(m);
         s.Btn_OpenShowCase();
-        Type(ME<ME5ShowCaseLock>());
-        Assert.False(ME<ME5ShowCaseLock>().gameObject.activeSelf);
+        Type(Extension<ME5ShowCaseLock>());
+        Assert.False(Extension<ME5ShowCaseLock>().gameObject.activeSelf);
         Assert.True(s.m_KeyTrigger.raycastTarget);
         s.Btn_Getkey();
         s.Btn_GetGlassPiece();
@@ -209,7 +186,7 @@ public class Missions4To6Tests : GameTest
         Assert.True(w2.m_PanelMicrowScope.gameObject.activeSelf);
         w2.Btn_GetPaper();
         Pick("Papers");
-        ME5Paper pa = ME<ME5Paper>();
+        ME5Paper pa = Extension<ME5Paper>();
         pa.Btn_Select(1);
         Assert.Equal("P1", pa.m_BigImage.sprite.name);
         Assert.False(pa.m_SelectGo.activeSelf);
@@ -255,17 +232,17 @@ public class Missions4To6Tests : GameTest
         OpenPanel<Panel6_CupBoardRight>(m).Btn_GetBeaker();
         cl.Btn_GetWater();
         Pick("Beaker");
-        ME<ME6Bottle>().Btn_ItemClick();
+        Extension<ME6Bottle>().Btn_ItemClick();
         Engine.Advance(4.1f);
         cl.Btn_GetSO3();
         Pick("BeakerH2O");
-        ME<ME6Bottle>().Btn_ItemClick();
+        Extension<ME6Bottle>().Btn_ItemClick();
         Engine.Advance(4.1f);
         Panel6_Table t = OpenPanel<Panel6_Table>(m);
         t.Btn_GetBook();
         t.Btn_GetRag();
         t.Btn_OpenBox();
-        ME6BoxPW b = ME<ME6BoxPW>();
+        ME6BoxPW b = Extension<ME6BoxPW>();
         b.Btn_ItemClick(0);
         b.Btn_ItemClick(1);
         b.Btn_ItemClick(1);

@@ -5,29 +5,8 @@ using UnityEngine.UI;
 using Xunit;
 
 /// <summary>Missions 7 to 10 built as their prefabs hold them, played to their exits.</summary>
-public class Missions7To10Tests : GameTest
+public class Missions7To10Tests : MissionTest
 {
-    /// <summary>A mission prefab with the example's chats and tips and no item rules.</summary>
-    static T Mission<T>() where T : MissionBase
-    {
-        MissionBase ex = Resources.Load<GameObject>(AppConst.MissionPath + "Mission7").GetComponent<MissionBase>();
-        T m = Engine.Build<T>();
-        m.m_ChatDatas = ex.m_ChatDatas;
-        m.m_TipSprites = ex.m_TipSprites;
-        m.m_MEinfos = new MEInfo[0];
-        m.m_CombiInfos = m.m_SplitInfos = new CSInfo[0];
-        return m;
-    }
-
-    /// <summary>A closed panel on the mission.</summary>
-    static P Panel<P>(MissionBase m) where P : PanelBase
-    {
-        P p = Engine.Build<P>(null, m.transform);
-        p.m_Mission = m;
-        p.gameObject.SetActive(false);
-        return p;
-    }
-
     static T[] Many<T>(Component parent, int n) where T : Component
     {
         T[] a = new T[n];
@@ -63,28 +42,13 @@ public class Missions7To10Tests : GameTest
         for (int i = 0; i < code.Length; i++) { for (int n = 0; n < code[i] - '0'; n++) { click(i); } }
     }
 
-    /// <summary>Marks the extension prefabs as assets, serves the mission prefab and opens it as the game does.</summary>
-    static T Open<T>(T prefab, params Component[] assets) where T : MissionBase
-    {
-        foreach (Component c in assets) { Engine.MarkAsset(c.transform); }
-        Engine.RegisterPrefab(AppConst.MissionPath + typeof(T).Name, prefab.gameObject);
-        return OpenMission<T>((MissionName)Enum.Parse(typeof(MissionName), typeof(T).Name));
-    }
-
     static P Get<P>(Component m) where P : Component { return m.transform.Find(typeof(P).Name).GetComponent<P>(); }
-
-    static E ME<E>() where E : MissionExtendsBase { E e; UIRoot.Instance.GetMissionExtends(typeof(E).Name, out e); return e; }
-
-    static bool Has(MissionBase m, string name) { BagItem i; return m.m_Bag.HasItem(name, out i); }
-
-    static void Pick(MissionBase m, string name) { BagItem i; m.m_Bag.HasItem(name, out i); i.Btn_ItemClick(); }
 
     static void Next<N>() { Assert.IsType<N>(MissionManager.Instance.m_MissionNow); }
 
     [Fact]
     public void Mission7PlaysFromTheScreensThroughTheModemToTheCardReaderDoor()
     {
-        StartGame();
         Mission7 p = Mission<Mission7>();
         p.m_ComputerScreenImages = Many<Image>(p, 2);
         p.m_ComputerScreenBigImages = Many<Image>(p, 2);
@@ -115,11 +79,11 @@ public class Missions7To10Tests : GameTest
         Panel7_Computer6 c6 = Get<Panel7_Computer6>(m);
         c6.Open(false);
         c6.Btn_GetCard();
-        Pick(m, "LockCard");
+        Pick("LockCard");
         c1.Btn_SetCard();
         c1.Btn_UnLockCard();
         c1.Btn_SetCard();
-        Assert.True(Has(m, "Card") && !Has(m, "LockCard"));
+        Assert.True(Has("Card") && !Has("LockCard"));
 
         Panel7_Computer2 c2 = Get<Panel7_Computer2>(m);
         c2.Open(false);
@@ -130,17 +94,17 @@ public class Missions7To10Tests : GameTest
         Engine.Step();
         big.Open();
         Engine.Step();
-        Pick(m, "H7");
+        Pick("H7");
         big.Btn_USBClick(0);
-        Assert.True(!Has(m, "H7") && Shown(mo.m_LindesImages[4]) && mo.m_LindesImages[4].transform.parent == mo.m_ContentTrans[0]);
+        Assert.True(!Has("H7") && Shown(mo.m_LindesImages[4]) && mo.m_LindesImages[4].transform.parent == mo.m_ContentTrans[0]);
         big.Btn_USBClick(0);
-        Assert.True(Has(m, "H7") && Hidden(mo.m_LindesImages[4]));
+        Assert.True(Has("H7") && Hidden(mo.m_LindesImages[4]));
         string[] order = { "H4", "H7", "H6", "H5", "H3" };
-        for (int i = 0; i < 5; i++) { Pick(m, order[i]); big.Btn_USBClick(i); }
+        for (int i = 0; i < 5; i++) { Pick(order[i]); big.Btn_USBClick(i); }
         Assert.True(m.m_IsSetLine && !big.m_Trigger.Any(t => t.raycastTarget));
 
         m.Btn_OpenCard();
-        reader = ME<ME7Lock>();
+        reader = Extension<ME7Lock>();
         Assert.NotEqual("Active", reader.m_TitleText.text);
         UIRoot.Instance.Btn_MissionExtendsClose();
         Panel7_Computer7 c7 = Get<Panel7_Computer7>(m);
@@ -150,10 +114,10 @@ public class Missions7To10Tests : GameTest
         c7.Btn_UnLockDoor();
         Assert.Equal("Active", reader.m_TitleText.text);
         m.Btn_OpenCard();
-        Pick(m, "Card");
+        Pick("Card");
         reader.Btn_FlashCard();
         Engine.Advance(1.6f);
-        Assert.True(!reader.gameObject.activeSelf && !Has(m, "Card") && m.m_DoorTrigger.raycastTarget && Shown(m.m_DoorImage));
+        Assert.True(!reader.gameObject.activeSelf && !Has("Card") && m.m_DoorTrigger.raycastTarget && Shown(m.m_DoorImage));
         m.Btn_DoorClick();
         Next<Mission8>();
     }
@@ -161,7 +125,6 @@ public class Missions7To10Tests : GameTest
     [Fact]
     public void Mission8PlaysFromTheScoreBoardToTheKeyedDoor()
     {
-        StartGame();
         Mission8 p = Mission<Mission8>();
         Clear(p.m_DoorOpenImage);
         Panel8_ScoreBoard sb = Panel<Panel8_ScoreBoard>(p);
@@ -188,20 +151,20 @@ public class Missions7To10Tests : GameTest
         Panel8_CupBoard cup = Get<Panel8_CupBoard>(m);
         cup.Open();
         cup.Btn_OpenScoreBox();
-        box = ME<ME8ScoreBox>();
-        Pick(m, "ScoreKey");
+        box = Extension<ME8ScoreBox>();
+        Pick("ScoreKey");
         box.Btn_InsertKey();
         Engine.Advance(1.1f);
         Assert.True(box.m_PaperImage.raycastTarget);
         box.Btn_GetPaper();
-        Pick(m, "Paper");
+        Pick("Paper");
         Assert.Equal(box.m_PaperSpriteBig, m.m_Bag.m_BigIcon.sprite);
-        Pick(m, "Paper");
+        Pick("Paper");
 
         table = Get<Panel8_Table>(m);
         table.Open();
         table.Btn_OpenTableBox();
-        tb = ME<ME8TableBox>();
+        tb = Extension<ME8TableBox>();
         Dial("507", tb.Btn_ItemClick);
         Engine.Advance(1.3f);
         Assert.True(Shown(table.m_BoxOpenImage) && tb.m_KeyTrigger.raycastTarget);
@@ -209,11 +172,11 @@ public class Missions7To10Tests : GameTest
         Panel8_FootBall ball = Get<Panel8_FootBall>(m);
         ball.Open();
         ball.Btn_LookFootBall();
-        Assert.Equal(ball.m_FootBallBigSprite, ME<METips>().m_Image.sprite);
+        Assert.Equal(ball.m_FootBallBigSprite, Extension<METips>().m_Image.sprite);
 
         m.Btn_DoorClick();
         Assert.True(m.m_DoorPanel.gameObject.activeSelf);
-        Pick(m, "DoorKey");
+        Pick("DoorKey");
         m.m_DoorPanel.Btn_SetKey();
         Engine.Advance(1.1f);
         Assert.True(!m.m_DoorPanel.gameObject.activeSelf && Shown(m.m_DoorOpenImage));
@@ -224,7 +187,6 @@ public class Missions7To10Tests : GameTest
     [Fact]
     public void Mission9PlaysFromTheCardThroughTheBoxAndVendingMachineToTheCodedDoor()
     {
-        StartGame();
         Mission9 p = Mission<Mission9>();
         Clear(p.m_TipText, p.m_VendingMatchineText, p.m_BoxOpenImage, p.m_DoorOpenImage);
         Panel<Panel9_Plate>(p);
@@ -254,16 +216,16 @@ public class Missions7To10Tests : GameTest
         Panel9_Plate plate = Get<Panel9_Plate>(m);
         plate.Open();
         plate.Btn_GetCard();
-        Assert.True(Has(m, "Card") && Hidden(m.m_CardImage));
+        Assert.True(Has("Card") && Hidden(m.m_CardImage));
         m.Btn_OpenFlashCard();
-        fc = ME<ME9FlashCard>();
-        Pick(m, "Card");
+        fc = Extension<ME9FlashCard>();
+        Pick("Card");
         fc.Btn_FlashCard();
         Engine.Advance(1.1f);
         Assert.True(Shown(fc.m_TipText) && Shown(m.m_BarTablePanel.m_TipText) && Shown(m.m_TipText) && !fc.m_Trigger.raycastTarget);
-        Pick(m, "Card");
+        Pick("Card");
         Assert.Equal(fc.m_CardBigSprite, m.m_Bag.m_BigIcon.sprite);
-        Pick(m, "Card");
+        Pick("Card");
         bar = m.m_BarTablePanel;
         bar.Open();
         bar.Btn_OpenBigPic(1);
@@ -274,23 +236,23 @@ public class Missions7To10Tests : GameTest
         Panel9_Box pb = Get<Panel9_Box>(m);
         pb.Open();
         pb.Btn_OpenBox();
-        bx = ME<ME9Box>();
+        bx = Extension<ME9Box>();
         bx.Btn_OpenBox();
-        lk = ME<ME9BoxLock>();
+        lk = Extension<ME9BoxLock>();
         Dial("2046", lk.Btn_ItemClick);
         Engine.Advance(1.3f);
         Assert.True(!lk.gameObject.activeSelf && bx.m_CoinImage.raycastTarget && Shown(m.m_BoxOpenImage));
         bx.Btn_GetCoin();
         Panel9_VendingMatchine vm = Get<Panel9_VendingMatchine>(m);
         vm.Open();
-        Pick(m, "Coin");
+        Pick("Coin");
         vm.Btn_InsertCoin();
         Engine.Advance(3.2f);
         Assert.True(Shown(m.m_VendingMatchineText) && Shown(vm.m_TipText));
 
         m.Btn_DoorClick();
         m.m_DoorPanel.Btn_OpenLock();
-        dl = ME<ME9DoorLock>();
+        dl = Extension<ME9DoorLock>();
         foreach (char c in "1314") { dl.Btn_SetNum(c.ToString()); }
         Assert.Equal("1314", m.m_DoorPanel.m_Text.text);
         Engine.Advance(1.6f);
@@ -302,7 +264,6 @@ public class Missions7To10Tests : GameTest
     [Fact]
     public void Mission10PlaysFromTheTipsThroughTheGateToTheCongratulation()
     {
-        StartGame();
         Mission10 p = Mission<Mission10>();
         p.m_DoorTrigger.raycastTarget = false;
         Clear(p.m_OpenDoorImage);
@@ -316,18 +277,18 @@ public class Missions7To10Tests : GameTest
         Panel10_Garbage gb = Get<Panel10_Garbage>(m);
         gb.Open();
         gb.Btn_GetGarbage();
-        Pick(m, "Garbage");
+        Pick("Garbage");
         Assert.Equal(gb.m_GarbageSpriteBig, m.m_Bag.m_BigIcon.sprite);
-        Pick(m, "Garbage");
+        Pick("Garbage");
         Panel10_BiliBoard bb = Get<Panel10_BiliBoard>(m);
         bb.Open();
         bb.Btn_ShowTip();
-        Assert.Equal(bb.m_TipSprite, ME<METips>().m_Image.sprite);
+        Assert.Equal(bb.m_TipSprite, Extension<METips>().m_Image.sprite);
 
         Panel10_Room room = Get<Panel10_Room>(m);
         room.Open();
         room.Btn_OpenGate();
-        g = ME<ME10Gate>();
+        g = Extension<ME10Gate>();
         g.m_FirsetInput.text = "Oxfrod";
         g.Btn_Open();
         Assert.Equal(Color.red, g.m_Texts[0].color);
