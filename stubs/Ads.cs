@@ -22,17 +22,8 @@ namespace StandIn
         internal static bool UnityAds { get { return Available && UnityAdsAvailable; } }
         internal static bool VungleAds { get { return Available && VungleAvailable; } }
 
-        static int s_World;
-        /// <summary>Runs the action on the next frame unless the world was reset in between.</summary>
-        internal static void Later(Action action)
-        {
-            int world = s_World;
-            Engine.Later(() => { if (world == s_World) { action(); } });
-        }
-
         internal static void Reset()
         {
-            s_World++;
             Available = AdMobAvailable = UnityAdsAvailable = VungleAvailable = true;
             Fail = false;
             Shown.Clear();
@@ -76,7 +67,7 @@ namespace GoogleMobileAds.Api
         /// <summary>A frame later the ad is loaded (on screen unless hidden) and OnAdLoaded is raised, unless AdMob is unavailable.</summary>
         public void LoadAd(AdRequest request)
         {
-            StandIn.Ads.Later(() =>
+            Engine.Later(() =>
             {
                 if (!StandIn.Ads.AdMob) { return; }
                 m_Loaded = true;
@@ -97,7 +88,7 @@ namespace GoogleMobileAds.Api
 
         public void LoadAd(AdRequest request)
         {
-            StandIn.Ads.Later(() => { if (!m_Destroyed && StandIn.Ads.AdMob) { m_Loaded = true; } });
+            Engine.Later(() => { if (!m_Destroyed && StandIn.Ads.AdMob) { m_Loaded = true; } });
         }
         public bool IsLoaded() { return m_Loaded && !m_Destroyed && StandIn.Ads.AdMob; }
         /// <summary>Shows a loaded ad: it is used up, and OnAdClosed follows a frame later.</summary>
@@ -106,7 +97,7 @@ namespace GoogleMobileAds.Api
             if (!IsLoaded()) { return; }
             m_Loaded = false;
             StandIn.Ads.Shown.Add("AdMob interstitial");
-            StandIn.Ads.Later(() => { if (!m_Destroyed && OnAdClosed != null) { OnAdClosed(this, EventArgs.Empty); } });
+            Engine.Later(() => { if (!m_Destroyed && OnAdClosed != null) { OnAdClosed(this, EventArgs.Empty); } });
         }
         public void Destroy() { m_Destroyed = true; m_Loaded = false; }
     }
@@ -128,7 +119,7 @@ namespace UnityEngine.Advertisements
         /// <summary>Ads (any placement) are ready a frame later, unless Unity Ads is unavailable.</summary>
         public static void Initialize(string gameId, bool testMode)
         {
-            StandIn.Ads.Later(() => s_Ready = true);
+            Engine.Later(() => s_Ready = true);
         }
         public static bool IsReady() { return IsReady(null); }
         public static bool IsReady(string placementId) { return s_Ready && StandIn.Ads.UnityAds; }
@@ -140,7 +131,7 @@ namespace UnityEngine.Advertisements
             bool ready = IsReady(placementId);
             if (ready) { StandIn.Ads.Shown.Add("UnityAds " + (placementId ?? "default")); }
             ShowResult result = ready && !StandIn.Ads.Fail ? ShowResult.Finished : ShowResult.Failed;
-            StandIn.Ads.Later(() => { if (options != null && options.resultCallback != null) { options.resultCallback(result); } });
+            Engine.Later(() => { if (options != null && options.resultCallback != null) { options.resultCallback(result); } });
         }
 
         internal static void Forget() { s_Ready = false; }
@@ -163,7 +154,7 @@ public static class Vungle
     /// <summary>The placement is available a frame later, unless Vungle is unavailable.</summary>
     public static void loadAd(string placement)
     {
-        StandIn.Ads.Later(() => { if (StandIn.Ads.VungleAds) { s_Loaded.Add(placement); } });
+        Engine.Later(() => { if (StandIn.Ads.VungleAds) { s_Loaded.Add(placement); } });
     }
     public static bool isAdvertAvailable(string placement) { return s_Loaded.Contains(placement) && StandIn.Ads.VungleAds; }
     /// <summary>Plays an available placement: onAdFinishedEvent a frame later; the placement stays available.</summary>
@@ -172,7 +163,7 @@ public static class Vungle
         if (!isAdvertAvailable(placement)) { return; }
         StandIn.Ads.Shown.Add("Vungle " + placement);
         AdFinishedEventArgs args = new AdFinishedEventArgs { IsCompletedView = !StandIn.Ads.Fail, TimeWatched = 30 };
-        StandIn.Ads.Later(() => { if (onAdFinishedEvent != null) { onAdFinishedEvent(placement, args); } });
+        Engine.Later(() => { if (onAdFinishedEvent != null) { onAdFinishedEvent(placement, args); } });
     }
 
     internal static void Forget() { s_Loaded.Clear(); onAdFinishedEvent = null; }

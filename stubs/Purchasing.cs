@@ -43,17 +43,8 @@ namespace StandIn
         internal static List<string> Restored { get { return s_Restored; } }
         internal static string Price(string productId) { string p; return s_Prices.TryGetValue(productId, out p) ? p : ""; }
 
-        static int s_World;
-        /// <summary>Runs the action on the next frame unless the world was reset in between.</summary>
-        internal static void Later(Action action)
-        {
-            int world = s_World;
-            Engine.Later(() => { if (world == s_World) { action(); } });
-        }
-
         internal static void Reset()
         {
-            s_World++;
             s_ApproveAll = false; s_Approved.Clear();
             s_RestoreApproved = false; s_Restored.Clear();
             s_Prices.Clear();
@@ -139,7 +130,7 @@ namespace UnityEngine.Purchasing
         public static void Initialize(IStoreListener listener, ConfigurationBuilder builder)
         {
             List<ProductDefinition> definitions = new List<ProductDefinition>(builder.m_Products);
-            StandIn.Store.Later(() =>
+            Engine.Later(() =>
             {
                 if (StandIn.Store.Unavailable) { listener.OnInitializeFailed(InitializationFailureReason.PurchasingUnavailable); return; }
                 Product[] all = definitions.ConvertAll(d => new Product(d, new ProductMetadata(StandIn.Store.Price(d.id)))).ToArray();
@@ -166,7 +157,7 @@ namespace UnityEngine.Purchasing
             bool known = product != null;
             if (!known) { product = new Product(new ProductDefinition(productId, ProductType.Consumable), new ProductMetadata("")); }
             bool paid = known && StandIn.Store.Approved(productId);
-            StandIn.Store.Later(() =>
+            Engine.Later(() =>
             {
                 if (paid) { m_Listener.ProcessPurchase(new PurchaseEventArgs(product)); }
                 else { m_Listener.OnPurchaseFailed(product, known ? PurchaseFailureReason.PaymentDeclined : PurchaseFailureReason.ProductUnavailable); }
@@ -182,7 +173,7 @@ namespace UnityEngine.Purchasing
             bool ok = StandIn.Store.RestoreApproved;
             List<Product> restored = new List<Product>();
             if (ok) { foreach (string id in StandIn.Store.Restored) { Product p = products.WithID(id); if (p != null) { restored.Add(p); } } }
-            StandIn.Store.Later(() =>
+            Engine.Later(() =>
             {
                 foreach (Product p in restored) { m_Listener.ProcessPurchase(new PurchaseEventArgs(p)); }
                 if (callback != null) { callback(ok); }
