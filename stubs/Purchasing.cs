@@ -18,10 +18,6 @@ namespace StandIn
 
         /// <summary>False: purchases and restores get no answer at all (the store stays silent).</summary>
         public static bool Answers = true;
-        /// <summary>True: initializing fails with PurchasingUnavailable.</summary>
-        public static bool Unavailable = false;
-        /// <summary>Product ids whose purchase was started, in order.</summary>
-        public static readonly List<string> Purchases = new List<string>();
 
         /// <summary>From now on, purchases of these products (of every product when none is given) succeed.</summary>
         public static void ApprovePurchases(params string[] productIds)
@@ -48,8 +44,7 @@ namespace StandIn
             s_ApproveAll = false; s_Approved.Clear();
             s_RestoreApproved = false; s_Restored.Clear();
             s_Prices.Clear();
-            Answers = true; Unavailable = false;
-            Purchases.Clear();
+            Answers = true;
         }
     }
 }
@@ -132,7 +127,6 @@ namespace UnityEngine.Purchasing
             List<ProductDefinition> definitions = new List<ProductDefinition>(builder.m_Products);
             Engine.Later(() =>
             {
-                if (StandIn.Store.Unavailable) { listener.OnInitializeFailed(InitializationFailureReason.PurchasingUnavailable); return; }
                 Product[] all = definitions.ConvertAll(d => new Product(d, new ProductMetadata(StandIn.Store.Price(d.id)))).ToArray();
                 StoreController controller = new StoreController(listener, new ProductCollection(all));
                 listener.OnInitialized(controller, controller);
@@ -151,7 +145,6 @@ namespace UnityEngine.Purchasing
         /// <summary>A frame later: OnPurchaseFailed, or ProcessPurchase when a test approved this product; nothing when the store does not answer.</summary>
         public void InitiatePurchase(string productId)
         {
-            StandIn.Store.Purchases.Add(productId);
             if (!StandIn.Store.Answers) { return; }
             Product product = products.WithID(productId);
             bool known = product != null;
