@@ -90,6 +90,7 @@ public class GameManager : MonoBehaviour
             m_WindowStart.UnLockMission();
             //更新window
             m_MissionManager.CloseMissionNow();
+            UIRoot.Instance.CloseAllpanel();
             m_MissionManager.OpenMission<MissionBase>(temp);
         }
         else

@@ -26,7 +26,10 @@ public class ME9DoorLock : PMBase
         {
             UIRoot.Instance.CloseME();
         }
-        m_panel.Close();
+        if (m_panel.gameObject.activeInHierarchy)
+        {
+            UIRoot.Instance.ClosePanel();
+        }
     }
 
     /// <summary>

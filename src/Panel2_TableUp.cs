@@ -12,7 +12,7 @@ public class Panel2_TableUp : Panel2_TableBase
     /// </summary>
     public void Btn_GetBook()
     {
-        m_BookImage.HideImage();
+        m_BookImage.HideImage(false);
         m_isGetBook = true;
         m_Mission.m_Bag.GetItem(new ItemInfo("TableBook", m_BookSprite, ItemType.MissionExtension));
     }
@@ -24,12 +24,5 @@ public class Panel2_TableUp : Panel2_TableBase
         {
             m_BookImage.raycastTarget = true;
         }
-    }
-    public override void Close()
-    {
-        base.Close();
-        // The card becomes unclickable again whenever the panel closes, even if the folder was
-        // moved.
-        m_BookImage.raycastTarget = false;
     }
 }

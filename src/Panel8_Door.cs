@@ -29,7 +29,7 @@ public class Panel8_Door : PanelBase
                 // The panel may already have been closed while the key tween ran.
                 if (gameObject.activeInHierarchy)
                 {
-                    gameObject.SetActive(false);
+                    UIRoot.Instance.ClosePanel();
                 }
             });
         }

@@ -176,13 +176,11 @@ public class UIRoot : MonoBehaviour {
         m_PanelStacks.Pop().Close();
         if (m_PanelStacks.Count <= 0) { m_PanelCloseGo.SetActive(false); }
     }
-    /// <summary>
-    /// Leaves the close button active, unlike ClosePanel.
-    /// </summary>
     public void CloseAllpanel() {
         while (m_PanelStacks.Count > 0) {
             m_PanelStacks.Pop().Close();
         }
+        m_PanelCloseGo.SetActive(false);
     }
     public void Btn_ClosePanel() {
         SoundManager.Instance.PlayButtonEffect();
@@ -274,15 +272,16 @@ public class UIRoot : MonoBehaviour {
         }
         m_MissionExtends.Clear();
         m_MENowOpenCount = 0;
+        m_MECloseGo.SetActive(false);
     }
     /// <summary>
-    /// Discards the queued close actions without calling them, and leaves the close button as it
-    /// is.
+    /// Discards the queued close actions without calling them.
     /// </summary>
     public void CloseAllPop() {
         while (m_OtherCloseStacks.Count > 0) {
             m_OtherCloseStacks.Pop();
         }
+        m_OtherCloseGo.SetActive(false);
     }
     #endregion
 

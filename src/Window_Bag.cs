@@ -107,12 +107,12 @@ public class Window_Bag : WindowBase
             }
             else if (itemInfo.m_ItemType == ItemType.Combi)
             {
-                // Keeping m_lastItemSelect after OpenBig (which clears it) lets the big-icon click
-                // combine this item with the one picked before.
+                // Setting m_lastItemSelect after OpenBig (which clears it) to the item picked before
+                // lets the big-icon click combine this item with it.
                 if (itemInfo.m_BigSprite != null)
                 {
                     OpenBig(itemInfo);
-                    m_lastItemSelect = Item;
+                    m_lastItemSelect = m_SelectedItem;
                 }
             }
             else if (itemInfo.m_ItemType == ItemType.MissionExtension)

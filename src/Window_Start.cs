@@ -174,9 +174,11 @@ public class Window_Start : WindowBase
     /// </summary>
     public void Btn_LockMission()
     {
-        // Erases every saved preference, including tip count and sound setting, not only level
-        // progress.
-        PlayerPrefs.DeleteAll();
+        string[] names = Enum.GetNames(typeof(MissionName));
+        for (int i = 1; i < names.Length; i++)
+        {
+            PlayerPrefs.SetInt(names[i], 0);
+        }
     }
     #endregion
 }

@@ -78,17 +78,18 @@ public class BagTests : GameTest
     }
 
     [Theory]
-    [InlineData("Stick", "Hook")]
-    [InlineData("Hook", "Stick")]
-    public void TwoCombiItemsCombineInEitherOrder(string first, string second)
+    [InlineData("Stick", "Hook", true, true)]
+    [InlineData("Hook", "Stick", true, false)]
+    [InlineData("Stick", "Hook", false, true)]
+    public void TwoCombiItemsCombineInEitherOrderWithOrWithoutBigPictures(string first, string second, bool firstBig, bool secondBig)
     {
         Mission1 m = Start1();
         Window_Bag bag = m.m_Bag;
         m.m_CombiInfos = new[] { new CSInfo { m_OldName = "Stick", m_PartName = "Hook", m_NewName = "Rod", m_Sprite = Engine.BlankSprite("Rod", 8, 8), m_BigSprite = Engine.BlankSprite("RodBig", 50, 20) } };
-        BagItem a = bag.GetItem(Item(first, ItemType.Combi)), b = bag.GetItem(Item(second, ItemType.Combi, false)), rod;
+        BagItem a = bag.GetItem(Item(first, ItemType.Combi, firstBig)), b = bag.GetItem(Item(second, ItemType.Combi, secondBig)), rod;
         a.Btn_ItemClick();
         b.Btn_ItemClick();
-        Assert.True(Red(b) && !Red(a) && bag.m_BigIcon.sprite.name == first + "Big");
+        Assert.True(Red(b) && !Red(a) && bag.m_BigIcon.sprite.name == (secondBig ? second : first) + "Big");
         bag.Btn_BigIconClick();
         Assert.True(bag.HasItem("Rod", out rod) && Red(rod) && bag.IsSelect("Rod") && rod.m_Icon.sprite.name == "Rod");
         Assert.False(bag.HasItem(first, out a) || bag.HasItem(second, out b));

@@ -170,7 +170,11 @@ public class Missions1To3Tests : MissionTest
         down.Btn_GetBox();
         Panel2_TableUp up = Open<Panel2_TableUp>();
         up.Btn_TableClick(0);
+        UIRoot.Instance.Btn_ClosePanel();
+        up = Open<Panel2_TableUp>(); // the card under the moved folder can still be taken, once
+        Assert.True(up.m_BookImage.raycastTarget);
         up.Btn_GetBook();
+        Assert.False(up.m_BookImage.raycastTarget);
         Open<Panel2_BookShelf>().Btn_GetBook();
         Open<Panel2_TableRight>().Btn_OpenGarbage();
         Live<ME2Garbage>().Btn_GetKnife();

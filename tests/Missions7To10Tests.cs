@@ -180,6 +180,8 @@ public class Missions7To10Tests : MissionTest
         m.m_DoorPanel.Btn_SetKey();
         Engine.Advance(1.1f);
         Assert.True(!m.m_DoorPanel.gameObject.activeSelf && Shown(m.m_DoorOpenImage));
+        UIRoot.Instance.Btn_ClosePanel(); // the door left the panel stack: the next close is the ball's
+        Assert.False(ball.gameObject.activeSelf);
         m.Btn_DoorClick();
         Next<Mission9>();
     }
@@ -257,6 +259,8 @@ public class Missions7To10Tests : MissionTest
         Assert.Equal("1314", m.m_DoorPanel.m_Text.text);
         Engine.Advance(1.6f);
         Assert.True(m.m_IsOpenDoor && !dl.gameObject.activeSelf && !m.m_DoorPanel.gameObject.activeSelf && Shown(m.m_DoorOpenImage));
+        UIRoot.Instance.Btn_ClosePanel(); // the door left the panel stack: the next close is the vending machine's
+        Assert.False(vm.gameObject.activeSelf);
         m.Btn_DoorClick();
         Next<Mission10>();
     }

@@ -30,18 +30,24 @@ public class ShellTests : GameTest
     }
 
     [Fact]
-    public void UnlockAllOpensEveryMissionAndLockAllErasesTheProgress()
+    public void UnlockAllOpensEveryMissionAndLockAllResetsOnlyTheProgressAfterTheFirst()
     {
         StartGame();
         Window_Start start = Start();
+        PlayerPrefs.SetInt(AppConst.TipCount, 4);
         start.Btn_UnLockMission();
         start.Btn_Pre();
         Assert.False(start.m_LockGo.activeSelf);
         start.Btn_LockMission();
-        start.Btn_Next();
+        start.Btn_Pre();
         Assert.True(start.m_LockGo.activeSelf);
         start.Btn_MissionClick();
         Assert.Null(Now());
+        Assert.Equal(4, PlayerPrefs.GetInt(AppConst.TipCount));
+        start.Btn_Next();
+        start.Btn_Next();
+        start.Btn_MissionClick();
+        Assert.Equal(MissionName.Mission1, Now().m_MissionName);
     }
 
     [Fact]
@@ -80,7 +86,7 @@ public class ShellTests : GameTest
         Engine.Advance(0.5f);
         Assert.True(Window<Window_Bag>(WindowName.Window_Bag).gameObject.activeSelf);
         Assert.Equal("3", root.m_TipCountText.text);
-        Assert.Equal(0, root.m_MissionExtendsPanel.childCount);
+        Assert.False(root.m_MissionExtendsPanel.childCount > 0 || root.m_MECloseGo.activeSelf);
         Assert.Equal(Text(TextID.TrappedTitle), chat.m_ChacaterNames[0].text);
         string line = Text(TextID.Trapped), typed = chat.m_ContentText.text;
         Assert.InRange(typed.Length, 1, line.Length - 1);
@@ -155,10 +161,7 @@ public class ShellTests : GameTest
         Assert.True(Start().gameObject.activeSelf);
         Assert.Null(Now());
         Assert.False(Window<Window_Bag>(WindowName.Window_Bag).gameObject.activeSelf);
-        Assert.False(panel.gameObject.activeSelf);
-        root.OpenOther(() => { });
-        root.Btn_OtherCloseClick();
-        Assert.False(root.m_OtherCloseGo.activeSelf);
+        Assert.False(panel.gameObject.activeSelf || root.m_PanelCloseGo.activeSelf || root.m_OtherCloseGo.activeSelf);
     }
 
     [Fact]
@@ -168,9 +171,13 @@ public class ShellTests : GameTest
         Start().Btn_MissionClick();
         FinishChat();
         MissionBase first = Now();
+        Engine.Build<PanelBase>(null, first.transform).Open();
         GameManager.Instance.GoNext();
         Engine.Step();
         Assert.True(first == null);
+        Engine.Build<PanelBase>(null, Now().transform).Open();
+        UIRoot.Instance.Btn_ClosePanel(); // the finished mission's panel is off the stack
+        Assert.False(UIRoot.Instance.m_PanelCloseGo.activeSelf);
         Assert.Equal(MissionName.Mission2, Now().m_MissionName);
         Assert.Equal(1, PlayerPrefs.GetInt("Mission2"));
         Assert.Contains("Analytics: mission_finished {mission_index=1}", Engine.Logs);
