@@ -174,10 +174,9 @@ public class Window_Start : WindowBase
     /// </summary>
     public void Btn_LockMission()
     {
-        string[] names = Enum.GetNames(typeof(MissionName));
-        for (int i = 1; i < names.Length; i++)
+        for (int i = 1; i < m_names.Length; i++)
         {
-            PlayerPrefs.SetInt(names[i], 0);
+            PlayerPrefs.SetInt(m_names[i], 0);
         }
     }
     #endregion
