@@ -129,7 +129,7 @@ public class AdManager : MonoBehaviour
 
     public bool IsRewardAdReady()
     {
-        if (Advertisement.IsReady(AppConst.UnityRewardPlaceId) || Vungle.isAdvertAvailable(AppConst.VungleAdIds[0]))
+        if (Advertisement.IsReady(AppConst.UnityRewardPlaceId) || Vungle.isAdvertAvailable(AppConst.VungleAdIds[1]))
         {
             return true;
         }
@@ -161,6 +161,10 @@ public class AdManager : MonoBehaviour
 
     public void ShowAd()
     {
+        if (!AppConst.IsShowAd)
+        {
+            return;
+        }
         handleFinished = handleFailed = null;
         if (m_MobInterstitial.IsLoaded())
         {
@@ -222,8 +226,11 @@ public class AdManager : MonoBehaviour
     bool RewardUnityFailed()
     {
         if (Vungle.isAdvertAvailable(AppConst.VungleAdIds[1]))
+        {
             Vungle.playAd(AppConst.VungleAdIds[1]);
-        return true;
+            return true;
+        }
+        return false;
 
     }
 
@@ -331,7 +338,7 @@ public class AdManager : MonoBehaviour
     /// </summary>
     public void onVungleInterFinishedEvent(string placeId, AdFinishedEventArgs arg)
     {
-        if (handleFinished != null)
+        if (handleFinished != null && arg.IsCompletedView)
         {
             handleFinished();
         }

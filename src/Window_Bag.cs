@@ -58,6 +58,7 @@ public class Window_Bag : WindowBase
     public void SelectItem(BagItem Item)
     {
         ItemInfo itemInfo = Item.m_Info;
+        MEInfo meinfo;
         // First pick: only item types that open a view take effect here; every path below still
         // ends with this item selected.
         if (m_SelectedItem == null)//如果无选中道具
@@ -90,7 +91,7 @@ public class Window_Bag : WindowBase
                 {
                     Btn_CloseBig();
                 }
-                else if (m_SelectedItem.m_Info.m_ItemType == ItemType.MissionExtension)
+                else if (m_SelectedItem.m_Info.m_ItemType == ItemType.MissionExtension && GetMEInfo(out meinfo, itemInfo))
                 {
                     UIRoot.Instance.CloseME();
                 }
@@ -302,7 +303,10 @@ public class Window_Bag : WindowBase
     private void OpenMissionExtends(ItemInfo info)
     {
         MEInfo meinfo;
-        GetMEInfo(out meinfo, info);
+        if (!GetMEInfo(out meinfo, info))
+        {
+            return;
+        }
         MissionExtendsBase me;
         if (!string.IsNullOrEmpty(meinfo.m_Parent) && UIRoot.Instance.GetMissionExtends<MissionExtendsBase>(meinfo.m_Parent, out me))
         {
@@ -371,7 +375,7 @@ public class Window_Bag : WindowBase
         {
             return true;
         }
-        Debug.LogWarning("不存在任务扩展预制体：" + m_SelectedItem.m_Info.m_ItemName);
+        Debug.LogWarning("不存在任务扩展预制体：" + info.m_ItemName);
         return false;
     }
     private bool GetCSInfo(out CSInfo csinfo)

@@ -137,6 +137,13 @@ public class BagTests : GameTest
         UIRoot.Instance.Btn_MissionExtendsClose();
         Assert.False(noteView.gameObject.activeSelf || Red(note) || bag.IsSelect("Note"));
         Assert.True(mapView.gameObject.activeSelf && UIRoot.Instance.m_MECloseGo.activeSelf);
+        BagItem loose = bag.GetItem(Item("Loose", ItemType.MissionExtension));
+        int views = UIRoot.Instance.m_MissionExtendsPanel.childCount;
+        loose.Btn_ItemClick(); // this mission has no view for it: a warning, and nothing opens
+        Assert.Equal("Warning: 不存在任务扩展预制体：Loose", Engine.Logs[^1]);
+        Assert.True(Red(loose) && UIRoot.Instance.m_MissionExtendsPanel.childCount == views);
+        loose.Btn_ItemClick(); // picked again: the open map view stays
+        Assert.True(!Red(loose) && mapView.gameObject.activeSelf);
     }
 
     [Fact]

@@ -214,6 +214,25 @@ public class TipsStoreAdsTests : GameTest
     }
 
     [Fact]
+    public void WithoutTheRewardPlacementNoRewardAdIsOfferedAndAskingForOneKeepsTheSound()
+    {
+        Scene.Build();
+        StandIn.Ads.UnityAdsAvailable = StandIn.Ads.VungleAvailable = false;
+        Engine.Advance(0.04f);
+        StandIn.Ads.VungleAvailable = true;
+        Vungle.loadAd(AppConst.VungleAdIds[0]); // the default placement loads, the reward one does not
+        OpenMission<Mission1>(MissionName.Mission1);
+        Engine.Advance(0.2f);
+        Assert.False(AdManager.Instance.IsRewardAdReady());
+        bool rewarded = false;
+        AdManager.Instance.ShowRewardAd(() => rewarded = true);
+        Engine.Step();
+        Assert.False(rewarded);
+        Assert.True(SoundManager.Instance.m_ASBGM.isPlaying);
+        Assert.Equal(new[] { "AdMob interstitial" }, StandIn.Ads.Shown);
+    }
+
+    [Fact]
     public void AdSettingsFromTheServerAreAppliedAndAFailedRequestGivesTheDefaults()
     {
         TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
