@@ -22,7 +22,7 @@ public class LanguageManager : MonoBehaviour
 
     public static LanguageManager Instance { get; private set; }
 
-    Dictionary<string, string> m_nowLangeDic = new Dictionary<string, string>();
+    Dictionary<string, string> m_nowLangDic = new Dictionary<string, string>();
     public void Init()
     {
         Instance = this;
@@ -31,14 +31,14 @@ public class LanguageManager : MonoBehaviour
         int temp = GetNowLanguage();
         for (int i = 0; i < m_infos.Infos.Length; i++)
         {
-            m_nowLangeDic.Add(m_infos.Infos[i].ID, m_infos.Infos[i].Texts[temp]);
+            m_nowLangDic.Add(m_infos.Infos[i].ID, m_infos.Infos[i].Texts[temp]);
         }
     }
 
     public string GetText(string id)
     {
         string temp = string.Empty;
-        if (!m_nowLangeDic.TryGetValue(id, out temp))
+        if (!m_nowLangDic.TryGetValue(id, out temp))
         {
             Debug.LogError("Language Not Found");
         }

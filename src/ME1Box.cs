@@ -34,7 +34,7 @@ public class ME1Box : PMBase {
 
     public void Btn_RightClick() {
         // The action runs after the right-answer animation finishes.
-        if (m_myKye.Equals(m_CorrectKeys)) {
+        if (m_myKey.Equals(m_CorrectKeys)) {
             m_ContentText.PasswordRight().OnComplete(Success);
         }
     }

@@ -30,7 +30,7 @@ public class ME2Box : PMBase
     {
         // Only a full match opens the box, and the success step runs after the text's confirmation
         // tween ends.
-        if (m_myKye.Equals(m_CorrectKeys))
+        if (m_myKey.Equals(m_CorrectKeys))
         {
             m_ContentText.PasswordRight().OnComplete(Success);
         }

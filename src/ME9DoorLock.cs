@@ -38,6 +38,6 @@ public class ME9DoorLock : PMBase
     public override void Btn_SetNum(string index)
     {
         base.Btn_SetNum(index);
-        m_panel.m_Text.text = m_myKye;
+        m_panel.m_Text.text = m_myKey;
     }
 }

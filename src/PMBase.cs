@@ -12,7 +12,7 @@ public class PMBase : MissionExtendsBase
     public Text m_ContentText;              //显示的内容的文本
     public string m_CorrectKeys;            //正确密码
     public bool m_IsAutoSuccess;            //是否在密码正确时自动调用成功
-    protected string m_myKye = string.Empty;//储存自己的密码
+    protected string m_myKey = string.Empty;//储存自己的密码
     
     //通关
     protected virtual void Success()
@@ -29,10 +29,10 @@ public class PMBase : MissionExtendsBase
     /// <summary> 按下相应数字 </summary>
     public virtual void Btn_SetNum(string index)
     {
-        m_myKye += index;
-        m_ContentText.text = m_myKye + string.Empty;
+        m_myKey += index;
+        m_ContentText.text = m_myKey + string.Empty;
         // Checked after every press, so a match ends input at once, with no confirm step.
-        if (m_myKye.ToLower().Equals(m_CorrectKeys.ToLower()))
+        if (m_myKey.ToLower().Equals(m_CorrectKeys.ToLower()))
         {
             for (int i = 0; i < m_ClickTriggers.Length; i++)
             {
@@ -52,17 +52,17 @@ public class PMBase : MissionExtendsBase
     public void Btn_Back()
     {
         // Guard keeps backspace on an empty entry a no-op.
-        if (m_myKye.Length >= 1)
+        if (m_myKey.Length >= 1)
         {
-            m_myKye = m_myKye.Remove(m_myKye.Length - 1);
-            m_ContentText.text = m_myKye + string.Empty;
+            m_myKey = m_myKey.Remove(m_myKey.Length - 1);
+            m_ContentText.text = m_myKey + string.Empty;
         }
     }
     
     /// <summary> 清空 </summary>
     public void Btn_Clear()
     {
-        m_ContentText.text = m_myKye = string.Empty;
+        m_ContentText.text = m_myKey = string.Empty;
     }
     
     /// <summary>
@@ -70,7 +70,7 @@ public class PMBase : MissionExtendsBase
     /// </summary>
     public void Btn_Right()
     {
-        if (m_myKye.ToLower().Equals(m_CorrectKeys.ToLower()))
+        if (m_myKey.ToLower().Equals(m_CorrectKeys.ToLower()))
         {
             m_ContentText.PasswordRight().OnComplete(Success);
         }

@@ -6,7 +6,7 @@ public class Panel3_PianoBig : PanelBase
     /// <summary>
     /// The melody is compared as one string, one character per key press.
     /// </summary>
-    private string m_correctkey = "55756432";
+    private string m_correctKey = "55756432";
     private string m_myKey = string.Empty;
     public Image[] m_KeyItemImages;
     public Image m_BoxOpenImage;
@@ -21,7 +21,7 @@ public class Panel3_PianoBig : PanelBase
         // Example: after "557" a press of "5" gives "5575", which fails the prefix check and
         // resets. A wrong note gives a clean restart, so that note is lost rather than taken as a
         // new first note.
-        if (m_correctkey.Equals(m_myKey))
+        if (m_correctKey.Equals(m_myKey))
         {
             // The keys are locked after success so more presses cannot change the input.
             for (int i = 0; i < m_KeyItemImages.Length; i++)
@@ -32,7 +32,7 @@ public class Panel3_PianoBig : PanelBase
             m_Panel.m_KeyImage.Visiable();
             (m_Mission as Mission3).m_PianoOpenImage.Visiable();
         }
-        else if (!m_correctkey.StartsWith(m_myKey))
+        else if (!m_correctKey.StartsWith(m_myKey))
             m_myKey = string.Empty;
     }
     /// <summary>

@@ -37,12 +37,12 @@ public class Panel7_Computer7 : PanelBase {
             {
                 m_IconImage.HideImage();
                 m_mission.m_IsUnLockDoor = true;
-                ME7Lock mELock;
+                ME7Lock meLock;
                 // The reader is refreshed only if its window already exists; otherwise its own
                 // Init applies the state.
-                if (UIRoot.Instance.GetMissionExtends<ME7Lock>("ME7Lock",out mELock))
+                if (UIRoot.Instance.GetMissionExtends<ME7Lock>("ME7Lock",out meLock))
                 {
-                    mELock.SetOpen();
+                    meLock.SetOpen();
                 }
             }
         }

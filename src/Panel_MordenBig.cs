@@ -98,8 +98,8 @@ public class Panel_MordenBig : PanelBase
         else
         {
             // Reverses the name mapping: drive index 2 gives "H5".
-            string lindsName = "H" + (m_myKey[index] + 3);
-            m_Mission.m_Bag.GetItem(new ItemInfo(lindsName, m_USBSprite[m_myKey[index]], ItemType.Normal));
+            string lineName = "H" + (m_myKey[index] + 3);
+            m_Mission.m_Bag.GetItem(new ItemInfo(lineName, m_USBSprite[m_myKey[index]], ItemType.Normal));
             m_USBImages[m_myKey[index]].HideImage();
             m_panel.m_LindesImages[m_myKey[index]].InVisiable();
 

@@ -20,7 +20,7 @@ public class PenColored : UIDETB
     {
         m_rawImage = GetComponent<UnityEngine.UI.RawImage>();
         m_regionTex = m_rawImage.texture as Texture2D;
-        m_texSizeHlaf = new Vector2(m_regionTex.width / 2, m_regionTex.height / 2);
+        m_texSizeHalf = new Vector2(m_regionTex.width / 2, m_regionTex.height / 2);
         m_nowTex = tex;
         m_maxAlpha = maxalpha;
         m_isInitedTex = true;

@@ -86,7 +86,7 @@ public class UIDETB : MonoBehaviour, IPointerDownHandler, IPointerUpHandler
     /// <summary>
     /// 材质一半的大小
     /// </summary>
-    protected Vector2 m_texSizeHlaf = Vector2.zero;
+    protected Vector2 m_texSizeHalf = Vector2.zero;
 
     //起始点
     protected Vector2 m_startPos = Vector2.zero;
@@ -217,7 +217,7 @@ public class UIDETB : MonoBehaviour, IPointerDownHandler, IPointerUpHandler
         m_regionTex = m_rawImage.texture as Texture2D;
         // Adding half the texture size to a pivot-relative point assumes the pivot is centred;
         // integer division, so 511 gives 255.
-        m_texSizeHlaf = new Vector2(m_regionTex.width / 2, m_regionTex.height / 2);
+        m_texSizeHalf = new Vector2(m_regionTex.width / 2, m_regionTex.height / 2);
         m_nowTex = new Texture2D(m_regionTex.width, m_regionTex.height,
             m_regionTex.format, true);
         DrawTypeDelegate method;
@@ -271,8 +271,8 @@ public class UIDETB : MonoBehaviour, IPointerDownHandler, IPointerUpHandler
     //绘画圆点
     private void DrawCircle(Vector2 position)
     {
-        int pX = (int)(position.x * m_Ratio.x + m_texSizeHlaf.x);
-        int pY = (int)(position.y * m_Ratio.y + m_texSizeHlaf.y);
+        int pX = (int)(position.x * m_Ratio.x + m_texSizeHalf.x);
+        int pY = (int)(position.y * m_Ratio.y + m_texSizeHalf.y);
         for (int x = -m_radius; x <= m_radius; x++)
         {
             int nPx = pX + x;
@@ -311,8 +311,8 @@ public class UIDETB : MonoBehaviour, IPointerDownHandler, IPointerUpHandler
     private void DrawDiamond(Vector2 position)
     {
         // Despite the name, this fills the whole square of side 2 * m_radius + 1.
-        int pX = (int)(position.x * m_Ratio.x + m_texSizeHlaf.x);
-        int pY = (int)(position.y * m_Ratio.y + m_texSizeHlaf.y);
+        int pX = (int)(position.x * m_Ratio.x + m_texSizeHalf.x);
+        int pY = (int)(position.y * m_Ratio.y + m_texSizeHalf.y);
         for (int x = pX - m_radius; x <= pX + m_radius; x++)
         {
             for (int y = pY - m_radius; y <= pY + m_radius; y++)

@@ -14,7 +14,7 @@ public class Window_Chat : WindowBase
     public Image[] m_ChacaterImages;
     public Text[] m_ChacaterNames;
     public Text m_ContentText;
-    private RectTransform[] m_ChacaterNameBgTrans;
+    private RectTransform[] m_CharacterNameBgTrans;
     private RectTransform m_ContentTextTrans;
     public RectTransform m_CursorTrans;
 
@@ -29,7 +29,7 @@ public class Window_Chat : WindowBase
     /// <summary>
     /// Which of the two character slots speaks; 1 - index flips between them.
     /// </summary>
-    private int m_chacaterIndex = 1;
+    private int m_characterIndex = 1;
     private bool m_isTypeWord;//正在打字
     private bool m_isBegin;
 
@@ -39,15 +39,15 @@ public class Window_Chat : WindowBase
     {
         base.Init(manager, name);
         m_ContentTextTrans = m_ContentText.rectTransform;
-        m_ChacaterNameBgTrans = new RectTransform[m_ChacaterNames.Length];
+        m_CharacterNameBgTrans = new RectTransform[m_ChacaterNames.Length];
         for (int i = 0; i < m_ChacaterNames.Length; i++)
         {
-            m_ChacaterNameBgTrans[i] = m_ChacaterNames[i].rectTransform.parent as RectTransform;
+            m_CharacterNameBgTrans[i] = m_ChacaterNames[i].rectTransform.parent as RectTransform;
         }
         // Bobbing cursor tween is built once, kept alive and paused, then played and paused as the
         // window opens and closes.
         m_CursorTrans.DOAnchorPosY(-80, 0.5f).SetEase(Ease.Linear).SetLoops(-1, LoopType.Yoyo).SetAutoKill(false).Pause();
-        m_NameBgHeight = m_ChacaterNameBgTrans[0].sizeDelta.y;
+        m_NameBgHeight = m_CharacterNameBgTrans[0].sizeDelta.y;
     }
 
     /// <summary>
@@ -100,32 +100,32 @@ public class Window_Chat : WindowBase
             {
                 m_ChacaterImages[i].DOKill();
                 m_ChacaterImages[i].DOFade(0, 0.5f);
-                m_ChacaterNameBgTrans[i].DOSizeDelta(new Vector2(m_ChacaterNames[i].preferredWidth, m_NameBgHeight), 0.25f);
+                m_CharacterNameBgTrans[i].DOSizeDelta(new Vector2(m_ChacaterNames[i].preferredWidth, m_NameBgHeight), 0.25f);
             }
-            m_chacaterIndex = 1;
+            m_characterIndex = 1;
         }
         else
         {
             //根据对话人顺序不同，设置显示的贴图和名字的左右顺序
-            if (m_ChacaterNames[m_chacaterIndex].text.Equals(NPCName) == false)
+            if (m_ChacaterNames[m_characterIndex].text.Equals(NPCName) == false)
             {
-                m_chacaterIndex = 1 - m_chacaterIndex;
+                m_characterIndex = 1 - m_characterIndex;
             }
-            m_ChacaterNames[m_chacaterIndex].text = NPCName;
+            m_ChacaterNames[m_characterIndex].text = NPCName;
             for (int i = 0; i < m_ChacaterImages.Length; i++)
             {
                 m_ChacaterImages[i].DOKill();
             }
-            m_ChacaterNameBgTrans[m_chacaterIndex].DOKill();
-            m_ChacaterImages[m_chacaterIndex].sprite = m_datas.m_NPCSprites[chatData.m_NPCIndex];
-            m_ChacaterImages[m_chacaterIndex].DOColor(Color.white, 0.5f);//显示当前
-            m_ChacaterImages[m_chacaterIndex].SetNativeSize();
-            if (m_ChacaterImages[1 - m_chacaterIndex].sprite != null)
+            m_CharacterNameBgTrans[m_characterIndex].DOKill();
+            m_ChacaterImages[m_characterIndex].sprite = m_datas.m_NPCSprites[chatData.m_NPCIndex];
+            m_ChacaterImages[m_characterIndex].DOColor(Color.white, 0.5f);//显示当前
+            m_ChacaterImages[m_characterIndex].SetNativeSize();
+            if (m_ChacaterImages[1 - m_characterIndex].sprite != null)
             {
-                m_ChacaterImages[1 - m_chacaterIndex].DOColor(Color.grey, 0.5f);//将上一人显示为灰色
+                m_ChacaterImages[1 - m_characterIndex].DOColor(Color.grey, 0.5f);//将上一人显示为灰色
             }
-            float width = m_ChacaterNames[m_chacaterIndex].preferredWidth + 40;
-            m_ChacaterNameBgTrans[m_chacaterIndex].DOSizeDelta(new Vector2(width, m_ChacaterNameBgTrans[m_chacaterIndex].sizeDelta.y), 0.25f);
+            float width = m_ChacaterNames[m_characterIndex].preferredWidth + 40;
+            m_CharacterNameBgTrans[m_characterIndex].DOSizeDelta(new Vector2(width, m_CharacterNameBgTrans[m_characterIndex].sizeDelta.y), 0.25f);
         }
         m_ContentText.text = string.Empty;
         string text = LanguageManager.Instance.GetText(chatData.m_NPCTextId);
@@ -143,15 +143,15 @@ public class Window_Chat : WindowBase
         for (int i = 0; i < m_ChacaterImages.Length; i++)
         {
             m_ChacaterImages[i].DOKill();
-            m_ChacaterNameBgTrans[i].DOKill();
+            m_CharacterNameBgTrans[i].DOKill();
             m_ChacaterImages[i].color = new Color(1, 1, 1, 0);
             m_ChacaterImages[i].sprite = null;
-            m_ChacaterNameBgTrans[i].sizeDelta = new Vector2(0, m_ChacaterNameBgTrans[i].sizeDelta.y);
+            m_CharacterNameBgTrans[i].sizeDelta = new Vector2(0, m_CharacterNameBgTrans[i].sizeDelta.y);
             m_ChacaterNames[i].text = string.Empty;
         }
         m_ContentText.text = string.Empty;
         m_datas = null;
-        m_chacaterIndex = 1;
+        m_characterIndex = 1;
         m_nowIndex = 0;
         m_CursorTrans.DOPause();
         // The callback runs after state reset and is cleared first-call-only, so it fires once per
