@@ -16,15 +16,14 @@ public class CoroutineManager : MonoBehaviour
     public void AddCoroutine(string name, IEnumerator action)
     {
         RemoveCoroutine(name);
-        Coroutine temp = StartCoroutine(action);
-        m_Coroutines.Add(name, temp);
+        m_Coroutines.Add(name, StartCoroutine(action));
     }
     public void RemoveCoroutine(string name)
     {
-        Coroutine temp;
-        if (m_Coroutines.TryGetValue(name, out temp))
+        Coroutine coroutine;
+        if (m_Coroutines.TryGetValue(name, out coroutine))
         {
-            StopCoroutine(temp);
+            StopCoroutine(coroutine);
             m_Coroutines.Remove(name);
         }
     }

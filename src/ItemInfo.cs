@@ -24,7 +24,6 @@ public class ItemInfo
     /// </summary>
     public static implicit operator ItemInfo(CSInfo csinfo)
     {
-        ItemInfo info = new ItemInfo(csinfo.m_NewName, csinfo.m_Sprite, csinfo.m_ItemType, csinfo.m_BigSprite);
-        return info;
+        return new ItemInfo(csinfo.m_NewName, csinfo.m_Sprite, csinfo.m_ItemType, csinfo.m_BigSprite);
     }
 }
