@@ -76,22 +76,22 @@ public class GameManager : MonoBehaviour
 
     public void GoNext()
     {
-        MissionName temp = (MissionName)((int)m_MissionManager.m_MissionNow.m_MissionName + 1);
+        MissionName nextMission = (MissionName)((int)m_MissionManager.m_MissionNow.m_MissionName + 1);
 
         //统计
         Dictionary<string, object> parameters = new Dictionary<string, object>();
-        parameters.Add("mission_index", (int)temp);
+        parameters.Add("mission_index", (int)nextMission);
         Analytics.CustomEvent("mission_finished", parameters);
 
 
-        if (Enum.IsDefined(typeof(MissionName), temp))
+        if (Enum.IsDefined(typeof(MissionName), nextMission))
         {
-            PlayerPrefs.SetInt(temp.ToString(), 1);
+            PlayerPrefs.SetInt(nextMission.ToString(), 1);
             m_WindowStart.UnLockMission();
             //更新window
             m_MissionManager.CloseMissionNow();
             UIRoot.Instance.CloseAllpanel();
-            m_MissionManager.OpenMission<MissionBase>(temp);
+            m_MissionManager.OpenMission<MissionBase>(nextMission);
         }
         else
         {

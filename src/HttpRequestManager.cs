@@ -32,13 +32,13 @@ public class HttpRequestManager : MonoBehaviour
         if (request.isDone && string.IsNullOrEmpty(request.error))
         {
 
-            byte[] temp = System.Convert.FromBase64String(request.text);
-            string resultJson = System.Text.Encoding.UTF8.GetString(temp);
+            byte[] bytes = System.Convert.FromBase64String(request.text);
+            string resultJson = System.Text.Encoding.UTF8.GetString(bytes);
             Debug.Log(string.Format("Receive:{0}", resultJson));
-            T cur = JsonUtility.FromJson<T>(resultJson);
+            T result = JsonUtility.FromJson<T>(resultJson);
             if (finishCallBack != null)
             {
-                finishCallBack(cur);
+                finishCallBack(result);
             }
 
 
@@ -46,10 +46,10 @@ public class HttpRequestManager : MonoBehaviour
         else if (FailedToDo)
         {
             Type type = typeof(T);
-            T cur = (T)type.Assembly.CreateInstance(type.FullName);
+            T result = (T)type.Assembly.CreateInstance(type.FullName);
             if (finishCallBack != null)
             {
-                finishCallBack(cur);
+                finishCallBack(result);
             }
         }
 

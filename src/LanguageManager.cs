@@ -28,21 +28,21 @@ public class LanguageManager : MonoBehaviour
         Instance = this;
         TextAsset t = Resources.Load<TextAsset>("LanguageText");
         m_infos = JsonUtility.FromJson<LanguageInfos>(t.text);
-        int temp = GetNowLanguage();
+        int languageIndex = GetNowLanguage();
         for (int i = 0; i < m_infos.Infos.Length; i++)
         {
-            m_nowLangDic.Add(m_infos.Infos[i].ID, m_infos.Infos[i].Texts[temp]);
+            m_nowLangDic.Add(m_infos.Infos[i].ID, m_infos.Infos[i].Texts[languageIndex]);
         }
     }
 
     public string GetText(string id)
     {
-        string temp = string.Empty;
-        if (!m_nowLangDic.TryGetValue(id, out temp))
+        string text = string.Empty;
+        if (!m_nowLangDic.TryGetValue(id, out text))
         {
             Debug.LogError("Language Not Found");
         }
-        return temp;
+        return text;
     }
 
     int GetNowLanguage()

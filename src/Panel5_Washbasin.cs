@@ -21,17 +21,17 @@ public class Panel5_Washbasin : PanelBase
 
     public void Btn_WashGlassPiece()
     {
-        BagItem m_BagItem;
+        BagItem bagItem;
         // The item must be both selected and present in the bag, since the bag entry is edited in
         // place.
-        if (m_Mission.m_Bag.IsSelect("GlassPiece") && m_Mission.m_Bag.HasItem("GlassPiece",out m_BagItem))
+        if (m_Mission.m_Bag.IsSelect("GlassPiece") && m_Mission.m_Bag.HasItem("GlassPiece",out bagItem))
         {
             m_WaterImage.ShowImage(false);
             m_WaterSprayImage.ShowImage();
-            m_BagItem.m_Icon.sprite = m_GlassPieceSprite;
+            bagItem.m_Icon.sprite = m_GlassPieceSprite;
             // Renaming the entry is what lets the microscope accept it; it stays in the bag rather
             // than being used up.
-            m_BagItem.m_Info.m_ItemName = "GlassPieceClear";
+            bagItem.m_Info.m_ItemName = "GlassPieceClear";
         }
     }
 }

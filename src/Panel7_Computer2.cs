@@ -14,11 +14,11 @@ public class Panel7_Computer2 : PanelBase {
 
     //---------------------------------------public method
 
-    public void Open(bool m_isNormal)
+    public void Open(bool isNormal)
     {
         if (!m_isGetLines)
         {
-            if (m_isNormal)
+            if (isNormal)
             {
                 m_LineImage.InVisiable();
                 m_LineImage.raycastTarget = false;

@@ -10,11 +10,11 @@ public class Panel7_Computer6 : PanelBase {
 
     //---------------------------------------public method
 
-    public void Open(bool m_isNormal)
+    public void Open(bool isNormal)
     {
         if (!m_isGetCard)
         {
-            if (m_isNormal)
+            if (isNormal)
             {
                 m_CardImage.InVisiable();
                 m_CardImage.raycastTarget = false;

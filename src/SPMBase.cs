@@ -31,22 +31,22 @@ public class SPMBase : MissionExtendsBase
         m_ContentTrans[index].DOComplete();
         // Strip offset example: m_NumCount 10, m_ItemSpace 20, digit 3 gives y = 20 * (10 - 6) =
         // 80.
-        var twe = m_ContentTrans[index].DOAnchorPosY(m_ItemSpace * (m_NumCount - m_myKey[index] * 2), 0.1f);
+        var tween = m_ContentTrans[index].DOAnchorPosY(m_ItemSpace * (m_NumCount - m_myKey[index] * 2), 0.1f);
         //验证逻辑
-        string str = string.Empty;
+        string key = string.Empty;
         for (int i = 0; i < m_myKey.Length; i++)
         {
             // Digits are joined with no separator, in m_myKey order.
-            str += m_myKey[i].ToString();
+            key += m_myKey[i].ToString();
         }
-        if (str.Equals(m_CorrectKey))
+        if (key.Equals(m_CorrectKey))
         {
             for (int i = 0; i < m_ItemTriggers.Length; i++)
             {
                 m_ItemTriggers[i].raycastTarget = false;
             }
             // Success waits for the last scroll to finish.
-            twe.OnComplete(Success);
+            tween.OnComplete(Success);
         }
     }
 }

@@ -76,7 +76,7 @@ public class UIDETB : MonoBehaviour, IPointerDownHandler, IPointerUpHandler
     protected int m_halfRadius = 0;
 
     //笔刷半径的平方数
-    protected int m_sqrtRadius = 0;
+    protected int m_sqrRadius = 0;
 
     /// <summary>
     /// 比率
@@ -172,7 +172,7 @@ public class UIDETB : MonoBehaviour, IPointerDownHandler, IPointerUpHandler
         //因为笔刷大小需要/2，记录下/2的数值防止重复计算
         m_radius = m_BrushScale / 2;
         m_halfRadius = m_radius / 2;
-        m_sqrtRadius = m_radius * m_radius;
+        m_sqrRadius = m_radius * m_radius;
         m_trans = transform as RectTransform;
         // A GameObject named UIRoot with a Canvas must exist.
         m_canvas = GameObject.Find("UIRoot").GetComponent<Canvas>();
@@ -256,9 +256,9 @@ public class UIDETB : MonoBehaviour, IPointerDownHandler, IPointerUpHandler
                 m_DrawShapeMethod(m_endPos);
                 // Also stamps the midpoint, filling part of the gap when the pointer moves far in
                 // one frame.
-                Vector2 v2 = (m_startPos + m_endPos) / 2;
+                Vector2 midPos = (m_startPos + m_endPos) / 2;
                 //补齐中间断点
-                m_DrawShapeMethod(v2);
+                m_DrawShapeMethod(midPos);
             }
             m_startPos = m_endPos;
         }
@@ -287,7 +287,7 @@ public class UIDETB : MonoBehaviour, IPointerDownHandler, IPointerUpHandler
             for (int y = -m_radius; y <= m_radius; y++)
             {
                 // Skips corners outside the circle of m_radius.
-                if (x * x + y * y > m_sqrtRadius)
+                if (x * x + y * y > m_sqrRadius)
                 {
                     continue;
                 }

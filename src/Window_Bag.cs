@@ -34,7 +34,7 @@ public class Window_Bag : WindowBase
     /// <summary>
     /// Slots pre-built in Init, and the number of slots visible before the list must scroll.
     /// </summary>
-    private const int ItemCount = 6;//显示道具的个数
+    private const int VisibleItemCount = 6;//显示道具的个数
     /// <summary>
     /// Stays set while a combine or split item is shown large, so the next pick or a big-icon click
     /// can pair it with the selected item.
@@ -45,7 +45,7 @@ public class Window_Bag : WindowBase
     public override void Init(WindowManager manager, WindowName name)
     {
         base.Init(manager, name);
-        for (int i = 0; i < ItemCount; i++)
+        for (int i = 0; i < VisibleItemCount; i++)
         {
             AddItem();
         }
@@ -153,7 +153,7 @@ public class Window_Bag : WindowBase
         Sort();
         // Beyond six items the new slot must be shown and the list scrolled so the newest item is
         // in view.
-        if (m_ItemCount > ItemCount)
+        if (m_ItemCount > VisibleItemCount)
         {
             item.gameObject.SetActive(true);
 
@@ -333,7 +333,7 @@ public class Window_Bag : WindowBase
         item.Clear();
         // The count was already reduced, so this branch runs only while more than six items
         // remained; it hides the slot and scrolls back one row.
-        if (m_ItemCount >= ItemCount)
+        if (m_ItemCount >= VisibleItemCount)
         {
             item.gameObject.SetActive(false);
             int height = (int)(m_ItemSpacing * m_ItemCount + m_VerticalLayout.padding.top - m_VerticalTrans.sizeDelta.y - m_VerticalLayout.spacing);

@@ -23,7 +23,7 @@ public class Window_Chat : WindowBase
     /// Seconds per character, so typing time grows with line length, e.g. 30 characters take 3
     /// seconds.
     /// </summary>
-    private float m_PerWordSpeed = 0.1f;//每个字的打字时间
+    private float m_PerWordTime = 0.1f;//每个字的打字时间
     private float m_NameBgHeight;
     private int m_nowIndex;
     /// <summary>
@@ -131,7 +131,7 @@ public class Window_Chat : WindowBase
         string text = LanguageManager.Instance.GetText(chatData.m_NPCTextId);
         // The flag clears only when typing ends, so a click during typing finishes the line
         // instead of advancing.
-        m_ContentText.DOText(text, m_PerWordSpeed * text.Length).OnComplete(() => { m_isTypeWord = false; });//显示文本
+        m_ContentText.DOText(text, m_PerWordTime * text.Length).OnComplete(() => { m_isTypeWord = false; });//显示文本
         m_isTypeWord = true;
         // Now points at the next line, so Btn_ContentClick compares it with the length to detect
         // the end.
