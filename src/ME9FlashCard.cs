@@ -13,14 +13,14 @@ public class ME9FlashCard : MissionExtendsBase
     Mission9 m_mission;
     /// <summary>
     /// Opened either from Panel9_BarTable or from Mission9, and both paths fill m_panel and
-    /// m_mission. Any other object leaves m_mission null.
+    /// m_mission.
     /// </summary>
     public override void Init(UnityEngine.Object o)
     {
         m_panel = (o as Panel9_BarTable);
         if (m_panel == null)
         {
-            m_mission = (o as Mission9) as Mission9;
+            m_mission = o as Mission9;
             m_panel = m_mission.m_BarTablePanel;
         }
         else

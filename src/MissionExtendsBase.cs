@@ -26,7 +26,6 @@ public class MissionExtendsBase : MonoBehaviour
     /// </summary>
     public void Init(UnityEngine.Object o,string name,bool isBagitem = false, string BagitemName = null)
     {
-        m_IsBagItem = false;
         m_MEName = name;
         m_IsBagItem = isBagitem;
         m_BagItemName = BagitemName;

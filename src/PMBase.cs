@@ -30,7 +30,7 @@ public class PMBase : MissionExtendsBase
     public virtual void Btn_SetNum(string index)
     {
         m_myKey += index;
-        m_ContentText.text = m_myKey + string.Empty;
+        m_ContentText.text = m_myKey;
         // Checked after every press, so a match ends input at once, with no confirm step.
         if (m_myKey.ToLower().Equals(m_CorrectKeys.ToLower()))
         {
@@ -55,7 +55,7 @@ public class PMBase : MissionExtendsBase
         if (m_myKey.Length >= 1)
         {
             m_myKey = m_myKey.Remove(m_myKey.Length - 1);
-            m_ContentText.text = m_myKey + string.Empty;
+            m_ContentText.text = m_myKey;
         }
     }
     

@@ -28,8 +28,8 @@ public class Panel8_ScoreBoard : PanelBase
     {
         m_mykeys[index]++;
         m_mykeys[index] %= 10;
-        m_TitleText.text = m_mykeys[0].ToString() + m_mykeys[1] + "   " + m_mykeys[2].ToString() + m_mykeys[3];
-        string key = m_mykeys[0].ToString() + m_mykeys[1] + m_mykeys[2].ToString() + m_mykeys[3];
+        m_TitleText.text = m_mykeys[0].ToString() + m_mykeys[1] + "   " + m_mykeys[2] + m_mykeys[3];
+        string key = m_mykeys[0].ToString() + m_mykeys[1] + m_mykeys[2] + m_mykeys[3];
         if(key.Equals("1209"))
         {
             // Locks every digit so the code cannot change after it matches.

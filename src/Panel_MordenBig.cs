@@ -89,7 +89,7 @@ public class Panel_MordenBig : PanelBase
                 {
                     m_Trigger[i].raycastTarget = false;
                 }
-                (this.m_Mission as Mission7).m_IsSetLine = true;
+                (m_Mission as Mission7).m_IsSetLine = true;
             }
             m_Mission.m_Bag.UseItem(true);
 

@@ -136,7 +136,7 @@ public class UIRoot : MonoBehaviour {
     /// </summary>
     public void OpenOther(Action action) {
         m_OtherCloseStacks.Push(action);
-        if (!m_OtherCloseGo.activeInHierarchy) { m_OtherCloseGo.SetActive(true); };
+        if (!m_OtherCloseGo.activeInHierarchy) { m_OtherCloseGo.SetActive(true); }
         m_OtherCloseTrans.SetAsLastSibling();
     }
     /// <summary>

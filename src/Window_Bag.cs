@@ -140,7 +140,7 @@ public class Window_Bag : WindowBase
         m_ItemCount++;
         // Prefer an empty slot that is already visible, then any empty slot, and only then
         // instantiate a new one.
-        BagItem item = m_items.Find(a => a.m_Info == null && a.gameObject.activeInHierarchy == true);
+        BagItem item = m_items.Find(a => a.m_Info == null && a.gameObject.activeInHierarchy);
         if (item == null)
         {
             item = m_items.Find(a => a.m_Info == null);
@@ -212,7 +212,7 @@ public class Window_Bag : WindowBase
     {
         // Slots with a null m_Info are skipped because they are empty.
         item = m_items.Find(a => a.m_Info != null && a.m_Info.m_ItemName.Equals(name));
-        return item == null ? false : true;
+        return item != null;
     }
 
     /// <summary>

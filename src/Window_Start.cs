@@ -32,11 +32,7 @@ public class Window_Start : WindowBase
 
         m_RestoreText.SetText(TextID.RestorePurchase);
         m_RemoveText.SetText(TextID.RemoveAd);
-        Type t = typeof(MissionName);
-        string[] names = Enum.GetNames(t);
-        m_names = new string[names.Length];
-        // The array made just above is replaced by the enum names.
-        m_names = names;
+        m_names = Enum.GetNames(typeof(MissionName));
         // Starts at the index of the last unlocked level; index 0 is skipped, so the first level
         // is the fallback.
         for (int i = 1; i < m_names.Length; i++)
