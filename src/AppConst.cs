@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Holds only static settings. The non-readonly ones (IsShowAd, IsBuyAd, IsOpenSound,
+/// Holds only static settings. The non-readonly ones (IsShowAd, IsBuyAd, IsApprise, IsOpenSound,
 /// BannerFlashTime, MoreGameUrl) can change at runtime and are shared by every reader. The path
 /// constants end in a slash, so file names are appended directly.
 /// </summary>
@@ -57,11 +57,11 @@ public class AppConst : MonoBehaviour
     public static readonly bool AdTestMode = false;
 
     /// <summary>
-    /// 广告条请求地址 日本，欧美等
+    /// 广告条请求地址 国内
     /// </summary>
     public static readonly string AdUrlCN = "http://api.ads-cn.example/littlegame.php?gameid=67";
     /// <summary>
-    /// 广告条请求地址 国内
+    /// 广告条请求地址 日本，欧美等
     /// </summary>
     public static readonly string AdUrl = "http://api.ads.example/littlegame.php?gameid=67";
     /// <summary>

@@ -30,7 +30,7 @@ public class ME3Drum : MissionExtendsBase
             m_HandleImage.HideImage();
             m_panel.m_HandleImage.HideImage();
             // Hides the handle in all three views: the overlay, the blackboard panel and the room.
-            m_mission.m_HandleImage.InVisiable();//把手图标变灰
+            m_mission.m_HandleImage.InVisiable();//把手图标隐藏
             m_DrumBrokenImage.raycastTarget = false;
         }
         else if (m_mission.m_Bag.IsSelect("Awl"))
@@ -42,7 +42,8 @@ public class ME3Drum : MissionExtendsBase
             m_panel.m_HandleImage.ShowImage();
             m_mission.m_DrumBrokenImage.Visiable();
             m_mission.m_HandleImage.Visiable();
-            // The awl is used up only after all the broken images are shown.
+            // The awl stays in the bag; it is deselected only after all the broken images are
+            // shown.
             m_mission.m_Bag.UseItem();
         }
     }

@@ -21,7 +21,7 @@ public class ME4Lisa : MissionExtendsBase
     /// <summary>
     /// How far the big picture moves for each unit the lens moves, per axis.
     /// </summary>
-    Vector2 m_PixelRate = new Vector2(4.4312f, 3.6761f);//Lisa和遮罩的移动速度
+    Vector2 m_PixelRate = new Vector2(4.4312f, 3.6761f);//Lisa的移动倍率
     public override void Init(Object o)
     {
         m_panel = o as Panel4_Wall;

@@ -34,8 +34,8 @@ public partial class MissionBase : MonoBehaviour
     [ContextMenu("Sort")]
     public void Sort()
     {
-        // Orders objects by name with ordinal-culture string comparison so the list stays stable
-        // in the editor.
+        // Orders objects by name with a culture-sensitive string comparison so the list stays
+        // stable in the editor.
         Array.Sort(m_MissionObjects, new NameComparer());
     }
 

@@ -18,7 +18,7 @@ public class Panel3_PianoBig : PanelBase
     public void Btn_KeyClick(string index)
     {
         m_myKey += index;
-        // Example: after "557" a press of "5" gives "5575", which fails the prefix check and
+        // Example: after "557" a press of "4" gives "5574", which fails the prefix check and
         // resets. A wrong note gives a clean restart, so that note is lost rather than taken as a
         // new first note.
         if (m_correctKey.Equals(m_myKey))

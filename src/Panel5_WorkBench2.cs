@@ -33,7 +33,7 @@ public class Panel5_WorkBench2 : PanelBase {
     public void Btn_GetPaper()
     {
         m_PaperMaskImage.ShowImage(false);
-        // Stored as a MissionExtension item, unlike the Tip paper from the safe.
+        // Stored as a MissionExtension item, unlike the Tip paper from the box lock (ME5Box).
         m_Mission.m_Bag.GetItem(new ItemInfo("Papers", m_PaperSprites, ItemType.MissionExtension, null));
         ((Mission5)m_Mission).m_PaperMaskImage.Visiable();
 

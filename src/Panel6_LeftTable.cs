@@ -3,8 +3,8 @@ using DG.Tweening;
 using UnityEngine.UI;
 
 /// <summary>
-/// Steps on the table: place the acid beaker, add Fe, light the lamp in any order; the key appears
-/// when Fe and fire are both present.
+/// Steps on the table: place the acid beaker, then add Fe; the lamp can be lit at any point; the
+/// key appears when Fe and fire are both present.
 /// </summary>
 public class Panel6_LeftTable : PanelBase {
     //---------------------------------------public field

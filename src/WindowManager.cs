@@ -29,7 +29,6 @@ public class WindowManager : MonoBehaviour {
             window = Instantiate(prefab).GetComponent<WindowBase>();
             window.transform.SetParent(m_Root, false);
             m_windowDic.Add(name, window);
-            // Registered before Init so Init can look the window up by name.
             window.Init(this,name);
         }
         window.Open();

@@ -331,8 +331,8 @@ public class Window_Bag : WindowBase
     {
         m_ItemCount--;
         item.Clear();
-        // The count was already reduced, so this branch runs only while more than six items
-        // remained; it hides the slot and scrolls back one row.
+        // The count was already reduced, so this branch runs only when more than six items were
+        // held before this removal; it hides the slot and scrolls back one row.
         if (m_ItemCount >= VisibleItemCount)
         {
             item.gameObject.SetActive(false);
