@@ -35,9 +35,9 @@ public class ME9DoorLock : PMBase
     /// <summary>
     /// Copies the digits entered so far onto the door panel's text.
     /// </summary>
-    public override void Btn_SetNum(string index)
+    public override void Btn_SetNum(string digit)
     {
-        base.Btn_SetNum(index);
+        base.Btn_SetNum(digit);
         m_panel.m_Text.text = m_myKey;
     }
 }

@@ -27,9 +27,9 @@ public class PMBase : MissionExtendsBase
     }
     
     /// <summary> 按下相应数字 </summary>
-    public virtual void Btn_SetNum(string index)
+    public virtual void Btn_SetNum(string digit)
     {
-        m_myKey += index;
+        m_myKey += digit;
         m_ContentText.text = m_myKey;
         // Checked after every press, so a match ends input at once, with no confirm step.
         if (m_myKey.ToLower().Equals(m_CorrectKeys.ToLower()))

@@ -15,9 +15,9 @@ public class Panel3_PianoBig : PanelBase
 
     public Panel3_Piano m_Panel;
 
-    public void Btn_KeyClick(string index)
+    public void Btn_KeyClick(string note)
     {
-        m_myKey += index;
+        m_myKey += note;
         // Example: after "557" a press of "4" gives "5574", which fails the prefix check and
         // resets. A wrong note gives a clean restart, so that note is lost rather than taken as a
         // new first note.
